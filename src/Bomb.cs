@@ -1,0 +1,37 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Bomb : MonoBehaviour
+{
+	public int index;
+	
+	public float endTime;
+	
+	public GameObject bombExplode;
+	
+	// Use this for initialization
+	public virtual void Start()
+	{
+		index = PlayerController.playerIndex;
+		// The fuse is one second: the int cast truncates, so timeLeft turns negative just after
+		// endTime is passed.
+		endTime = Time.time + 1;
+	}
+	
+	// Update is called once per frame
+	public virtual void Update()
+	{
+		var timeLeft = (int)(endTime - Time.time);
+		if (timeLeft < 0)
+		{
+			// Passes where the bomb went off to GameBoard through static fields before this object
+			// is destroyed.
+			GameBoard.bombIndex = index;
+			GameBoard.bombposY = (int)(transform.position.y + 50);
+			Inventory.totalBombs--;
+			// The explosion is spawned 5 units left and 5 units up of the bomb.
+			Instantiate(bombExplode, new Vector2((float)transform.position.x - 5, transform.position.y + 5), Quaternion.identity);
+			Destroy(gameObject);
+		}
+	}
+}

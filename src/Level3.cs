@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Backdrop for zone 2; it switches off at zone 3, with control flags so each switch runs only
+/// once.
+/// </summary>
+[Serializable]
+public class Level3 : MonoBehaviour
+{
+	public bool control;
+	public bool control2;
+
+	public virtual void Awake()
+	{
+		if (GameBoard.zoneControl == 2){
+			((Component)this).renderer.enabled = true;
+		}
+	}
+
+		public virtual void Update()
+	{
+		if (GameBoard.zoneControl == 3 && !this.control2){
+			changeOff();
+		}
+		if (GameBoard.zoneControl == 2 && !this.control){
+			change();
+		}
+	}
+		public virtual void change()
+	{
+		((Component)this).renderer.enabled = true;
+		this.control = true;
+		this.control2 = false;
+	}
+
+		public virtual void changeOff()
+	{
+		((Component)this).renderer.enabled = false;
+		this.control = false;
+		this.control2 = true;
+	}
+public virtual void Main(){}
+}

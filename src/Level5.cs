@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Backdrop for zone 4; it switches off at zone 5, with control flags so each switch runs only
+/// once.
+/// </summary>
+[Serializable]
+public class Level5 : MonoBehaviour
+{
+	public bool control;
+	public bool control2;
+
+	public virtual void Awake()
+	{
+		if (GameBoard.zoneControl == 4){
+			((Component)this).renderer.enabled = true;
+		}
+	}
+
+		public virtual void Update()
+	{
+		if (GameBoard.zoneControl == 5 && !this.control2){
+			changeOff();
+		}
+		if (GameBoard.zoneControl == 4 && !this.control){
+			change();
+		}
+	}
+		public virtual void change()
+	{
+		((Component)this).renderer.enabled = true;
+		this.control = true;
+		this.control2 = false;
+	}
+
+		public virtual void changeOff()
+	{
+		((Component)this).renderer.enabled = false;
+		this.control = false;
+		this.control2 = true;
+	}
+public virtual void Main(){}
+}

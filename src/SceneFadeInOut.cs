@@ -1,0 +1,64 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class SceneFadeInOut : MonoBehaviour {
+	public float fadeSpeed;
+	public SceneFadeInOut()
+	{
+		fadeSpeed = 0.5f;
+	}
+	
+	[System.NonSerialized]
+	public static bool sceneStarting = true;
+	public virtual void Awake()
+	{
+		((Component)this).guiTexture.pixelInset = new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height);
+	}
+	
+	public virtual void Update()
+	{
+		bool flag = true;
+		// While sceneStarting stays true a new StartScene coroutine starts every frame, so many
+		// run at once, each waiting one second and then taking one fade step.
+		if (sceneStarting)
+			StartCoroutine_Auto(StartScene());
+		if (GameBoard.inTownFade == flag)
+			EndScene();
+	}
+	
+	public virtual void FadeToClear()
+	{
+		((Component)this).guiTexture.color = Color.Lerp(((Component)this).guiTexture.color, Color.clear, fadeSpeed * Time.deltaTime);
+	}
+	
+	public virtual void FadeToBlack()
+	{
+		((Component)this).guiTexture.color = Color.Lerp(((Component)this).guiTexture.color, Color.black, fadeSpeed * Time.deltaTime);
+	}
+	
+	public virtual System.Collections.IEnumerator StartScene()
+	{
+		yield return new WaitForSeconds((float)1);
+		FadeToClear();
+		// Lerp toward clear only approaches zero alpha, so below 0.001 the overlay snaps to clear
+		// and turns off, ending the start-up fade.
+		if (!(((Component)this).guiTexture.color.a > 0.001f))
+		{
+			((Component)this).guiTexture.color = Color.clear;
+			((Behaviour)((Component)this).guiTexture).enabled = false;
+			sceneStarting = false;
+		}
+	}
+	
+	public virtual void EndScene()
+	{
+		((Behaviour)((Component)this).guiTexture).enabled = true;
+		// Re-enables the overlay, since StartScene disabled it once the scene was clear.
+		FadeToBlack();
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+[System.Serializable]
+public class bombLevel2 : MonoBehaviour {
+	public bool control;
+	public bombLevel2()
+	{
+	}
+	
+	public virtual void Awake()
+	{
+		// Shows this marker from the first frame only when the weapon level is exactly 2.
+		if (Inventory.weaponOwned == 2)
+			((Renderer)((Component)this).renderer).enabled = true;
+	}
+	
+	public virtual void Update()
+	{
+		if (Inventory.weaponOwned == 2 && !(control))
+			change();
+	}
+	
+	public virtual void change()
+	{
+		((Renderer)((Component)this).renderer).enabled = true;
+		// Makes the renderer show only once; the marker is not hidden again if the weapon level
+		// later changes.
+		control = true;
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[Serializable]
+public class turtleHole : MonoBehaviour
+{
+    public turtleHole()
+    {
+    }
+
+    /// <summary>
+    /// Unity runs Start as a coroutine; the hole destroys itself 0.6 seconds after appearing.
+    /// </summary>
+    public virtual IEnumerator Start()
+    {
+        yield return new WaitForSeconds(0.6f);
+        UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+    }
+
+    public virtual void Update()
+    {
+    }
+
+    public virtual void Main()
+    {
+    }
+}
