@@ -21,6 +21,10 @@ public class GameTests
 			Host.Run(0.4f);
 			Assert.Equal("MainScene", Scenes.Current);
 		}
+		// For its first two seconds the board takes no move and no bomb.
+		Play.Key(KeyCode.D);
+		Play.Key(KeyCode.Space);
+		Assert.Equal((12, 0), (PlayerController.playerIndex, Inventory.totalBombs));
 	}
 
 	[Fact]
@@ -68,6 +72,7 @@ public class GameTests
 		Play.Key(KeyCode.W);
 		Assert.Equal(9, PlayerController.playerIndex);
 		Assert.Equal(6, Inventory.totalHealth);
+		Play.Key(KeyCode.W);
 		Play.Key(KeyCode.W);
 		Play.Key(KeyCode.W);
 		Assert.Equal(4, PlayerController.playerIndex);
@@ -206,6 +211,11 @@ public class GameTests
 		Play.Until(() => Cells().Contains(ENEMY) && Cells().Contains(ENEMY2), 10);
 		Play.Until(() => Cells().Any(c => c is SHOP or SHOP_2 or SHOP2 or SHOP3 or SHOP4), 30);
 		Play.Until(() => Cells().Contains(SPIKE), 10);
+		GameBoard.enemiesKilled = 0;
+		foreach (var deku in Enumerable.Range(0, 25).Where(i => Play.At(i) == ENEMY2))
+			Play.Put(deku, EMPTY);
+		DekuAnimations.hiding = 0;
+		Play.Until(() => !Cells().Contains(SPIKE), 2);
 		Assert.InRange(Cells().Count(c => c == ENEMY), 1, 3);
 
 		Play.Board();
@@ -232,6 +242,11 @@ public class GameTests
 		Assert.Empty(Play.Live("Bullet"));
 
 		Play.Put(7, EMPTY);
+		Play.Put(15, ENEMYPURPLE);
+		Play.Until(() => Play.Live("Bullet").Length == 1);
+		Host.Run(0.8f);
+		Assert.Empty(Play.Live("Bullet"));
+		Play.Put(15, EMPTY);
 		Play.Put(2, ENEMY5);
 		Play.Until(() => Play.Live("turtleHole").Length == 1);
 		Assert.Single(Play.Live("Bullet2"));
