@@ -203,7 +203,7 @@ namespace UnityEngine
 
 	public class GUITexture : Behaviour
 	{
-		public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+		public Color color;
 		public Rect pixelInset;
 	}
 
