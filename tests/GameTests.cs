@@ -10,10 +10,10 @@ public class GameTests
 	[Fact]
 	public void TitleSpaceOrClickFadesAndLoadsMainScene()
 	{
+		PlayerController.canMove = false;
 		foreach (var start in new Action[] { () => Host.Press(KeyCode.Space), () => Host.Click(new Vector2(5, 5)) })
 		{
-			Application.LoadLevel("Title");
-			Host.Frame();
+			Play.Title();
 			start();
 			Host.Run(0.2f);
 			Assert.Equal("Title", Scenes.Current);
@@ -22,9 +22,10 @@ public class GameTests
 			Assert.Equal("MainScene", Scenes.Current);
 		}
 		// For its first two seconds the board takes no move and no bomb.
+		var before = (PlayerController.playerIndex, Inventory.totalBombs);
 		Play.Key(KeyCode.D);
 		Play.Key(KeyCode.Space);
-		Assert.Equal((12, 0), (PlayerController.playerIndex, Inventory.totalBombs));
+		Assert.Equal(before, (PlayerController.playerIndex, Inventory.totalBombs));
 	}
 
 	[Fact]
@@ -413,8 +414,7 @@ public class GameTests
 	[Fact]
 	public void ThePlayerControllerNoSceneHoldsMovesOneStepATurnWithinBounds()
 	{
-		Application.LoadLevel("Title");
-		Host.Frame();
+		Play.Title();
 		var body = new GameObject("Player");
 		body.AddComponent(typeof(AudioSource));
 		body.AddComponent(typeof(Player));

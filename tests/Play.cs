@@ -10,6 +10,12 @@ static class Play
 {
 	static Play() => Scenes.Register();
 
+	public static void Title()
+	{
+		Application.LoadLevel("Title");
+		Host.Frame();
+	}
+
 	// A fresh board, made the way the game restarts, once the player may move. Timed spawning is
 	// stopped unless asked for, so that a test's own cells stay as it sets them.
 	public static GameBoard Board(bool spawning = false)
