@@ -67,7 +67,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public Component GetComponentInChildren(Type type) => gameObject.GetComponentInChildren(type);
