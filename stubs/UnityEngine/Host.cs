@@ -92,7 +92,7 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> asleep = new List<MonoBehaviour>();
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<GameObject> doomed = new List<GameObject>();
-		static readonly HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
+		static HashSet<(BoxCollider2D, BoxCollider2D)> touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 		static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 		static readonly List<Touch> touches = new List<Touch>();
 		static Vector2? click;
@@ -155,10 +155,12 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Live() => all.ToArray().Where(g => !g.destroyed && !Root(g).prefab);
 
+		internal static IEnumerable<Component> Components() => Live().SelectMany(g => g.components);
+
 		static GameObject Root(GameObject g) => g.transform.parent == null ? g : Root(g.transform.parent.gameObject);
 
 		static List<MonoBehaviour> Behaviours(bool enabledOnly = true) =>
-			Live().SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => b.enabled || !enabledOnly).ToList();
+			Components().OfType<MonoBehaviour>().Where(b => b.enabled || !enabledOnly).ToList();
 
 		static void Each(string message)
 		{
@@ -209,27 +211,28 @@ namespace UnityEngine
 
 		static void Physics()
 		{
-			foreach (var body in Live().SelectMany(g => g.components).OfType<Rigidbody2D>())
+			foreach (var body in Components().OfType<Rigidbody2D>())
 				body.transform.position += (Vector3)(body.velocity * FrameLength);
-			var colliders = Live().SelectMany(g => g.components).OfType<BoxCollider2D>().Where(c => c.enabled).ToList();
+			var colliders = Components().OfType<BoxCollider2D>().Where(c => c.enabled).ToList();
+			var overlapping = new HashSet<(BoxCollider2D, BoxCollider2D)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
 				{
 					var (a, b) = (colliders[i], colliders[j]);
-					if (a.rigidbody2D == null && b.rigidbody2D == null)
+					if (a.rigidbody2D == null && b.rigidbody2D == null || !a.Overlaps(b))
 						continue;
-					if (!a.Overlaps(b))
-						touching.Remove((a, b));
-					else if (touching.Add((a, b)))
+					overlapping.Add((a, b));
+					if (!touching.Contains((a, b)))
 					{
 						SendAll(a.gameObject, "OnTriggerEnter2D", b);
 						SendAll(b.gameObject, "OnTriggerEnter2D", a);
 					}
 				}
+			touching = overlapping;
 		}
 
 		internal static BoxCollider2D ColliderAt(Vector2 point) =>
-			Live().SelectMany(g => g.components).OfType<BoxCollider2D>().FirstOrDefault(c => c.enabled && c.Holds(point));
+			Components().OfType<BoxCollider2D>().FirstOrDefault(c => c.enabled && c.Holds(point));
 
 		internal static Object Clone(Object original, Vector3? position)
 		{

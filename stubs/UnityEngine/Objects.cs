@@ -17,7 +17,7 @@ namespace UnityEngine
 
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			var found = Host.Live().SelectMany(g => g.components).Where(type.IsInstanceOfType).ToArray();
+			var found = Host.Components().Where(type.IsInstanceOfType).ToArray();
 			var result = Array.CreateInstance(type, found.Length);
 			Array.Copy(found, result, found.Length);
 			return (Object[])result;
@@ -232,7 +232,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public static Camera main => (Camera)Host.Live().SelectMany(g => g.components).FirstOrDefault(c => c is Camera);
+		public static Camera main => Host.Components().OfType<Camera>().FirstOrDefault();
 		public Vector3 ScreenToWorldPoint(Vector3 position) => position;
 		public Vector3 WorldToScreenPoint(Vector3 position) => position;
 	}
