@@ -141,8 +141,8 @@ namespace UnityEngine
 			foreach (var r in routines.ToArray())
 				if (r.owner.destroyed)
 					routines.Remove(r);
-				else if (r.frame != frame && now >= r.wake)
-					Step(r);
+				else if (r.frame != frame && now >= r.wake && !Step(r))
+					routines.Remove(r);
 			Drawn.Clear();
 			GUI.color = new Color(1, 1, 1, 1);
 			Each("OnGUI");
@@ -153,11 +153,12 @@ namespace UnityEngine
 				Load();
 		}
 
-		internal static IEnumerable<GameObject> Live() => all.ToArray().Where(g => !g.destroyed && !Root(g).prefab);
+		internal static IEnumerable<GameObject> Live() => all.ToArray().Where(g => !g.destroyed && InScene(g));
 
 		internal static IEnumerable<Component> Components() => Live().SelectMany(g => g.components);
 
-		static GameObject Root(GameObject g) => g.transform.parent == null ? g : Root(g.transform.parent.gameObject);
+		// Not part of a prefab: a prefab's root and children are kept out of the scene.
+		static bool InScene(GameObject g) => g.transform.parent == null ? !g.prefab : InScene(g.transform.parent.gameObject);
 
 		static List<MonoBehaviour> Behaviours(bool enabledOnly = true) =>
 			Components().OfType<MonoBehaviour>().Where(b => b.enabled || !enabledOnly).ToList();
@@ -201,10 +202,7 @@ namespace UnityEngine
 		{
 			r.frame = frame;
 			if (!r.body.MoveNext())
-			{
-				routines.Remove(r);
 				return false;
-			}
 			r.wake = r.body.Current is WaitForSeconds wait ? now + wait.seconds : 0;
 			return true;
 		}
@@ -262,7 +260,7 @@ namespace UnityEngine
 			if (c is MonoBehaviour b)
 				if (building)
 					asleep.Add(b);
-				else if (!Root(b.gameObject).prefab)
+				else if (InScene(b.gameObject))
 					Send(b, "Awake");
 		}
 
@@ -296,7 +294,7 @@ namespace UnityEngine
 			building = true;
 			Scenes[name]();
 			building = false;
-			foreach (var b in asleep.ToArray().Where(b => !Root(b.gameObject).prefab))
+			foreach (var b in asleep.ToArray().Where(b => InScene(b.gameObject)))
 				Send(b, "Awake");
 			asleep.Clear();
 		}
