@@ -426,7 +426,7 @@ public class GameBoard :MonoBehaviour
 				}
 			}
 			
-			if(boardState[i].cellState == GameCellStates.CHEST || boardState[i].cellState == GameCellStates.GEM3)
+			if(boardState[i].cellState == GameCellStates.CHEST || boardState[i].cellState == GameCellStates.GEM3 || boardState[i].cellState == GameCellStates.POUCH)
 			{
 				treasureCells++;
 			}
@@ -466,7 +466,7 @@ public class GameBoard :MonoBehaviour
 				enemyCells5_2++;
 			}
 			
-			if(boardState[i].cellState == GameCellStates.SHOP || boardState[i].cellState== GameCellStates.SHOP2 || boardState[i].cellState== GameCellStates.SHOP3 || boardState[i].cellState== GameCellStates.SHOP4)
+			if(boardState[i].cellState == GameCellStates.SHOP || boardState[i].cellState== GameCellStates.SHOP2 || boardState[i].cellState== GameCellStates.SHOP3 || boardState[i].cellState== GameCellStates.SHOP4 || boardState[i].cellState== GameCellStates.SHOP_2)
 			{
 				shopCells++;
 			}
