@@ -13,8 +13,8 @@ public class Bomb : MonoBehaviour
 	public virtual void Start()
 	{
 		index = PlayerController.playerIndex;
-		// The fuse is one second: the int cast truncates, so timeLeft turns negative just after
-		// endTime is passed.
+		// The fuse is two seconds: the int cast truncates toward zero, so timeLeft turns negative
+		// only a second after endTime, and BombTell's tell at one second shows before the blast.
 		endTime = Time.time + 1;
 	}
 	
