@@ -662,18 +662,17 @@ public class GameBoard :MonoBehaviour
 	
 	public void LifeTimeManager()
 	{
-		var expire = true;
 		for (int i = 0; i < totalCells; i++)
 		{
 		boardState[i].lifetime--;
 		// Every cell counts down each turn, but only cells marked expires are cleared, and only
 		// once lifetime reaches -1. A cell that starts at 0 therefore lasts one more turn.
-		if(boardState[i].lifetime<=-1 && boardState[i].expires== expire)
+		if(boardState[i].lifetime<=-1 && boardState[i].expires== true)
 		{
 		SetCellState(i, GameCellStates.EMPTY);
 		SetCellPositionWithIndex(boardState[i], i);
 		}
-		if(boardState[i].lifetime<=0 && boardState[i].expires== expire)
+		if(boardState[i].lifetime<=0 && boardState[i].expires== true)
 		{
 		}
 		}
@@ -1086,7 +1085,6 @@ public class GameBoard :MonoBehaviour
 	
 	public void SetCellPositionWithIndex(GameCell gameCell, int index)
 	{
-	var clearmove = true;
 	var row = 0;
 	var col = 0;
 	// The name "row" holds the x (column) position and "col" the y (row) position. Index 12 gives
@@ -1107,7 +1105,7 @@ public class GameBoard :MonoBehaviour
 	
 	// A player cell whose movement is held by PlayerController.transformStop keeps its current
 	// screen position. Only its index and sort order change.
-	if(gameCell.cellState == GameCellStates.PLAYER && PlayerController.transformStop == clearmove)
+	if(gameCell.cellState == GameCellStates.PLAYER && PlayerController.transformStop == true)
 	return;
 	
 	gameCell.transform.position = pos;

@@ -36,16 +36,15 @@ public class GameCell : MonoBehaviour
 	public bool turnLava;
 	public float endTime;
 	virtual public void Start() {
-        bool expected = true;
 		endTime = (Time.time+ 4);
 		// Only firing cells schedule shots; the typeFire value picks the repeat interval, and a
 		// typeFire outside 1 to 6 never fires.
-		if ((this.canFire == expected) && (this.typeFire == 1)){InvokeRepeating("test", 3, 3);}
-		if ((this.canFire == expected) && (this.typeFire == 2)){InvokeRepeating("test", 2, 2);}
-		if ((this.canFire == expected) && (this.typeFire == 3)){InvokeRepeating("test", 2.5f, 2.5f);}
-		if ((this.canFire == expected) && (this.typeFire == 4)){InvokeRepeating("test", 2, 2);}
-		if ((this.canFire == expected) && (this.typeFire == 5)){InvokeRepeating("test", 2.5f, 2.5f);}
-		if ((this.canFire == expected) && (this.typeFire == 6)){InvokeRepeating("test", 2, 2);}
+		if ((this.canFire == true) && (this.typeFire == 1)){InvokeRepeating("test", 3, 3);}
+		if ((this.canFire == true) && (this.typeFire == 2)){InvokeRepeating("test", 2, 2);}
+		if ((this.canFire == true) && (this.typeFire == 3)){InvokeRepeating("test", 2.5f, 2.5f);}
+		if ((this.canFire == true) && (this.typeFire == 4)){InvokeRepeating("test", 2, 2);}
+		if ((this.canFire == true) && (this.typeFire == 5)){InvokeRepeating("test", 2.5f, 2.5f);}
+		if ((this.canFire == true) && (this.typeFire == 6)){InvokeRepeating("test", 2, 2);}
 
 }
 
@@ -93,12 +92,11 @@ public class GameCell : MonoBehaviour
 
 
 virtual public void Update() {
-        bool expected = true;
 		posX = (int) transform.position.x;
 		posY = (int) transform.position.y;
 
 
-		if (turnLava == expected){
+		if (turnLava == true){
 			int timepassed = (int) (endTime - Time.time);
 			if (timepassed < 0){
 				// The cell keeps writing its index to the shared lavaIndex every frame while the

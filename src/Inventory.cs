@@ -29,7 +29,6 @@ public class Inventory : MonoBehaviour
 		WeaponArmorManager();
 	}
 	public virtual void Update(){
-		bool expected = true;
 		// playerDMG copies weaponDMG each frame, so a weapon change is reflected on the next
 		// Update.
 		playerDMG = weaponDMG;
@@ -37,7 +36,7 @@ public class Inventory : MonoBehaviour
 		if (totalHealth >= 11){
 			totalHealth = 10;
 		}
-		if (runWepManager == expected){
+		if (runWepManager == true){
 			WeaponArmorManager();			
 		}
 	}

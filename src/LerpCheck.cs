@@ -17,11 +17,9 @@ public class LerpCheck : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update()
 	{
-		var b = true;
-
 		// Runs every frame while touchingLedge is true; the moving flag in MoveFromTo keeps only
 		// the first coroutine doing any work.
-		if (touchingLedge == b) StartCoroutine(MoveFromTo(start, end, 3.0f));
+		if (touchingLedge == true) StartCoroutine(MoveFromTo(start, end, 3.0f));
 	}
 	
 	public virtual IEnumerator MoveFromTo(Vector2 start, Vector2 end, float time)

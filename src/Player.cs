@@ -21,8 +21,7 @@ public class Player : MonoBehaviour
 	
 		public virtual void Update()
 	{
-		bool expected = true;
-		if (Input.GetKeyDown(KeyCode.W) && turnComplete == expected){
+		if (Input.GetKeyDown(KeyCode.W) && turnComplete == true){
 			// Bounds are checked before the move, so a step can carry the player up to one step
 			// past 1.5.
 			if (!(transform.position.y > 1.5)){			
@@ -32,7 +31,7 @@ public class Player : MonoBehaviour
 				totalTurns++;
 			}
 		}
-		if (Input.GetKeyDown(KeyCode.A) && turnComplete == expected){
+		if (Input.GetKeyDown(KeyCode.A) && turnComplete == true){
 			if (!(transform.position.x < (-1.5))){		
 				transform.Translate(-1, 0f, 0f);
 				turnComplete = false;
@@ -40,7 +39,7 @@ public class Player : MonoBehaviour
 				totalTurns++;
 			}
 		}
-		if (Input.GetKeyDown(KeyCode.S) && turnComplete == expected){
+		if (Input.GetKeyDown(KeyCode.S) && turnComplete == true){
 			if (!(transform.position.y < (-1.5f))){		
 				transform.Translate(0, -0.9f, 0f);
 				turnComplete = false;
@@ -48,7 +47,7 @@ public class Player : MonoBehaviour
 				totalTurns++;
 			}
 		}
-		if (Input.GetKeyDown(KeyCode.D) && turnComplete == expected){
+		if (Input.GetKeyDown(KeyCode.D) && turnComplete == true){
 			if (!(transform.position.x > 1.5)){			
 				transform.Translate(1, 0f, 0f);
 				turnComplete = false;
@@ -69,7 +68,7 @@ public class Player : MonoBehaviour
 			if (touch.phase == TouchPhase.Ended){
 				// A diagonal swipe can pass two checks, but the first passing check clears
 				// turnComplete and blocks the rest.
-				if (!((this.fp.x - this.lp.x) <= 80) && (turnComplete == expected)){
+				if (!((this.fp.x - this.lp.x) <= 80) && (turnComplete == true)){
 					if (!(transform.position.x < (-1.5f))){
 						transform.Translate(-1, 0f, 0f);
 						turnComplete = false;
@@ -79,7 +78,7 @@ public class Player : MonoBehaviour
 					
 				}
 				
-				if (!((this.fp.x - this.lp.x) >= -80) && (turnComplete == expected)){
+				if (!((this.fp.x - this.lp.x) >= -80) && (turnComplete == true)){
 					if (!(transform.position.x > 1.5)){
 						transform.Translate(1, 0f, 0f);
 						turnComplete = false;
@@ -89,7 +88,7 @@ public class Player : MonoBehaviour
 				}
 				
 				// Screen y grows upward, so lp.y more than 80 above fp.y means an upward swipe.
-				if (!((this.fp.y - this.lp.y) >= -80) && (turnComplete == expected)){
+				if (!((this.fp.y - this.lp.y) >= -80) && (turnComplete == true)){
 					if (!(transform.position.y > 1.5)){
 						transform.Translate(0, 0.9f, 0f);
 						turnComplete = false;
@@ -98,7 +97,7 @@ public class Player : MonoBehaviour
 					}
 				}
 				
-				if (!((this.fp.y - this.lp.y) <= 80) && (turnComplete == expected)){
+				if (!((this.fp.y - this.lp.y) <= 80) && (turnComplete == true)){
 					if (!(transform.position.y < (-1.5))){
 						transform.Translate(0, -0.9f, 0f);
 						turnComplete = false;

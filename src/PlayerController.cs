@@ -78,9 +78,8 @@ public class PlayerController : MonoBehaviour
 	/// nothing, and the idle animation returns 0.05 s after arrival.
 	/// </summary>
 	public virtual IEnumerator MoveFromTo(Vector2 startPos, Vector2 nextPos, float time) {
-		bool expected = true;
 		if (!this.moving) {
-			this.moving = expected;
+			this.moving = true;
 			float t = 0;
 			while (t < 1.0f) {
 				t += Time.deltaTime *(1 /time);
@@ -96,18 +95,17 @@ public class PlayerController : MonoBehaviour
 		}
 
 	public virtual void Update() {
-		bool expected = true;
-		if (GameBoard.playerDead == expected){
+		if (GameBoard.playerDead == true){
 			anim.SetInteger("PlayerMovement",6);
 		}
-		if (canMove == expected){
-			if (Input.GetKeyDown(KeyCode.Space) || GameBoard.mouseTest == expected){
+		if (canMove == true){
+			if (Input.GetKeyDown(KeyCode.Space) || GameBoard.mouseTest == true){
 				StartCoroutine_Auto(bombplantAnim());
 			}
 
 			// A touch flag is cleared before any early return, so one swipe triggers at most one
 			// move attempt.
-			if (Input.GetKeyDown(KeyCode.W) || touchUp == expected){
+			if (Input.GetKeyDown(KeyCode.W) || touchUp == true){
 				touchUp = false;
 				UI.wasdText = false;
 				this.moving = false;
@@ -117,7 +115,7 @@ public class PlayerController : MonoBehaviour
 				nextPositionIndex = this.myCell.positionIndex - this.myCell.parentBoard.ROWS;
 				// burned is set before the bounds and blocker checks, so it is raised even when
 				// the move is refused.
-				GameBoard.burned = expected;
+				GameBoard.burned = true;
 				if (nextPositionIndex < 0) { return; }
 				myCell.parentBoard.GetCellState(nextPositionIndex);
 				if ((GameBoard.boardState[nextPositionIndex].cellState == GameCellStates.ROCK)) { return; }
@@ -135,7 +133,7 @@ public class PlayerController : MonoBehaviour
 				// lerpPlayer must run before MoveFromTo, since the coroutine reads the static
 				// nextPos when it starts.
 				GameBoard.GAME_BOARD.lerpPlayer();
-				movingPlayer = expected;
+				movingPlayer = true;
 				StartCoroutine(MoveFromTo(startPos,nextPos,0.1f));
 				// The board index is updated at once, while the sprite is still lerping, so board
 				// logic sees the new cell straight away.
@@ -144,13 +142,13 @@ public class PlayerController : MonoBehaviour
 				turnComplete = false;
 
 			}
-			if (Input.GetKeyDown(KeyCode.S) || touchDown == expected){
+			if (Input.GetKeyDown(KeyCode.S) || touchDown == true){
 				touchDown = false;
 				UI.wasdText = false;
 				this.moving = false;
 				startPos = new Vector2(myCell.posX, myCell.posY);
 				nextPositionIndex = this.myCell.positionIndex + this.myCell.parentBoard.ROWS;
-				GameBoard.burned = expected;
+				GameBoard.burned = true;
 				// The last valid index is GetTotalCells()-1, so a move past the bottom row stops
 				// here.
 				if (nextPositionIndex > myCell.parentBoard.GetTotalCells()-1) { return; }
@@ -172,22 +170,22 @@ public class PlayerController : MonoBehaviour
 				Instantiate(smoke, new Vector2((myCell.posX + 65), (myCell.posY - 70)), Quaternion.identity);
 				Instantiate(smoke, new Vector2((myCell.posX + 35), (myCell.posY - 90)), Quaternion.identity);
 				GameBoard.GAME_BOARD.lerpPlayer();
-				movingPlayer = expected;
-				GameBoard.burned = expected;
+				movingPlayer = true;
+				GameBoard.burned = true;
 				StartCoroutine(MoveFromTo(startPos,nextPos,0.1f));
 				this.myCell.parentBoard.SetCellPositionWithIndex(this.myCell, nextPositionIndex);
 			playerIndex = this.myCell.positionIndex;
-			movingPlayer = expected;
+			movingPlayer = true;
 			turnComplete = false;
 
 			}
-			if (Input.GetKeyDown(KeyCode.A) || touchLeft == expected){
+			if (Input.GetKeyDown(KeyCode.A) || touchLeft == true){
 				touchLeft = false;
 				UI.wasdText = false;
 				this.moving = false;
 				startPos = new Vector2(myCell.posX, myCell.posY);
 				nextPositionIndex = this.myCell.positionIndex - 1;
-				GameBoard.burned = expected;
+				GameBoard.burned = true;
 				// A negative index is caught here; row wrap at the left edge is caught by the y
 				// test below.
 				if (nextPositionIndex < 0) { return; }
@@ -209,22 +207,22 @@ public class PlayerController : MonoBehaviour
 				if (currentPosition.y != nextPosition.y) { return; }
 				this.anim.SetInteger("PlayerMovement",3);
 				GameBoard.GAME_BOARD.lerpPlayer();
-				movingPlayer = expected;
+				movingPlayer = true;
 				StartCoroutine(MoveFromTo(startPos,nextPos,0.1f));
 				this.myCell.parentBoard.SetCellPositionWithIndex(this.myCell, (this.myCell.positionIndex - 1));
 				currentPosition = nextPosition;
 			playerIndex = this.myCell.positionIndex;
-			movingPlayer = expected;
+			movingPlayer = true;
 			turnComplete = false;
 
 			}
-			if (Input.GetKeyDown(KeyCode.D) || touchRight == expected){
+			if (Input.GetKeyDown(KeyCode.D) || touchRight == true){
 				touchRight = false;
 				UI.wasdText = false;
 				this.moving = false;
 				startPos = new Vector2(myCell.posX, myCell.posY);
 				nextPositionIndex = this.myCell.positionIndex + 1;
-				GameBoard.burned = expected;
+				GameBoard.burned = true;
 				// Index range comes first so the boardState lookups below never run past the
 				// array; the y test below then stops wrap to the next row.
 				if (nextPositionIndex > myCell.parentBoard.GetTotalCells()-1) { return; }
@@ -246,12 +244,12 @@ public class PlayerController : MonoBehaviour
 				if (currentPosition.y != nextPosition.y) { return; }
 				this.anim.SetInteger("PlayerMovement",4);
 				GameBoard.GAME_BOARD.lerpPlayer();
-				movingPlayer = expected;
+				movingPlayer = true;
 				StartCoroutine(MoveFromTo(startPos,nextPos,0.1f));
 				this.myCell.parentBoard.SetCellPositionWithIndex(this.myCell, nextPositionIndex);
 				currentPosition = nextPosition;
 			playerIndex = this.myCell.positionIndex;
-			movingPlayer = expected;
+			movingPlayer = true;
 			turnComplete = false;
 			}
 		}

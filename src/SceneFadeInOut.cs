@@ -18,12 +18,11 @@ public class SceneFadeInOut : MonoBehaviour {
 	
 	public virtual void Update()
 	{
-		bool flag = true;
 		// While sceneStarting stays true a new StartScene coroutine starts every frame, so many
 		// run at once, each waiting one second and then taking one fade step.
 		if (sceneStarting)
 			StartCoroutine_Auto(StartScene());
-		if (GameBoard.inTownFade == flag)
+		if (GameBoard.inTownFade == true)
 			EndScene();
 	}
 	

@@ -22,14 +22,12 @@ public class SceneFadeInTitle : MonoBehaviour
 	// Update is called once per frame
 	public virtual void Update()
 	{
-		var b = true;
-
 		// Update starts a new StartScene coroutine every frame while sceneStarting is true, so
 		// fading runs in many overlapping steps.
 		if (sceneStarting)
 			StartCoroutine_Auto(StartScene());
 
-		if (GameBoard.inTownFade == b) EndScene();
+		if (GameBoard.inTownFade == true) EndScene();
 	}
 	
 	public virtual void FadeToClear()

@@ -99,7 +99,6 @@ public class UI : MonoBehaviour {
 	
 	public virtual void OnGUI()
 	{
-		bool flag = true;
 		Vector3 bombPos = Camera.main.WorldToScreenPoint(target.position + (Vector3) offset);
 		Vector3 borderPos = Camera.main.WorldToScreenPoint(target.position + (Vector3) offset2);
 		Vector3 bestLabelPos = Camera.main.WorldToScreenPoint(target.position + (Vector3) offset3);
@@ -108,11 +107,11 @@ public class UI : MonoBehaviour {
 		Vector3 goldPos = Camera.main.WorldToScreenPoint(target2.position + (Vector3) offset6);
 		Vector3 valuePos = Camera.main.WorldToScreenPoint(target2.position + (Vector3) offset7);
 		Vector3 bestValuePos = Camera.main.WorldToScreenPoint(target.position + (Vector3) offset8);
-		if (GameBoard.gameOverUI == flag)
+		if (GameBoard.gameOverUI == true)
 		{
 			GUI.Label(new Rect((float)Screen.width / 2.5f, (float)(Screen.height / 7), (float)300, (float)100), "Game Over", myStyle3);
 		}
-		if (GameBoard.gameOverUI2 == flag)
+		if (GameBoard.gameOverUI2 == true)
 		{
 			GUI.Label(new Rect(levelPos.x, levelPos.y, (float)10, (float)10), "Level", myStyle);
 			GUI.Label(new Rect(enemiesPos.x, enemiesPos.y, (float)210, (float)50), "Enemies", myStyle);
@@ -132,7 +131,7 @@ public class UI : MonoBehaviour {
 			else
 				GUI.Label(new Rect(valuePos.x, goldPos.y, (float)100, (float)100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)Inventory.totalGold), myStyle);
 		}
-		if (GameBoard.gameOverUI3 == flag)
+		if (GameBoard.gameOverUI3 == true)
 		{
 			GUI.Label(new Rect(bestLabelPos.x, levelPos.y, (float)50, (float)50), "Best Level", myStyle);
 			GUI.Label(new Rect(bestLabelPos.x, enemiesPos.y, (float)210, (float)50), "Most Enemies", myStyle);
@@ -154,7 +153,7 @@ public class UI : MonoBehaviour {
 		}
 		if (displayUI)
 		{
-			if (wasdText == flag)
+			if (wasdText == true)
 			{
 				// Steps alpha by 0.004 per OnGUI call, not per second, so the fade-in takes about
 				// 250 calls; OnGUI can run more than once a frame.
@@ -164,7 +163,7 @@ public class UI : MonoBehaviour {
 				GUI.color = new Color(1f, 1f, 1f, alpha);
 				GUI.DrawTexture(new Rect((float)Screen.width / 2.99f, (float)Screen.height / 1.83f, (float)(Screen.width / 3), (float)(Screen.height / 8)), wasdTexture);
 			}
-			if (spaceText == flag)
+			if (spaceText == true)
 			{
 				alpha2 = Mathf.MoveTowards(alpha2, 1f, 0.004f);
 				GUI.color = new Color(1f, 1f, 1f, alpha2);
@@ -218,10 +217,9 @@ public class UI : MonoBehaviour {
 	
 	public virtual System.Collections.IEnumerator tutorialNext()
 	{
-		bool flag = true;
 		// The tutorial step completes only if spaceText2 is still true after the 1.5 second wait.
 		yield return new WaitForSeconds(1.5f);
-		if (spaceText2 == flag)
+		if (spaceText2 == true)
 		{
 			spaceText = true;
 			tutorialComplete = true;
