@@ -30,7 +30,7 @@ public class Bomb : MonoBehaviour
 			GameBoard.bombposY = (int)(transform.position.y + 50);
 			Inventory.totalBombs--;
 			// The explosion is spawned 5 units left and 5 units up of the bomb.
-			Instantiate(bombExplode, new Vector2((float)transform.position.x - 5, transform.position.y + 5), Quaternion.identity);
+			Instantiate(bombExplode, new Vector2(transform.position.x - 5, transform.position.y + 5), Quaternion.identity);
 			Destroy(gameObject);
 		}
 	}

@@ -11,7 +11,7 @@ public class Bullet2 : MonoBehaviour
     public virtual IEnumerator Start()
     {
         yield return new WaitForSeconds(1f);
-        UnityEngine.Object.Destroy(gameObject);
+        Destroy(gameObject);
     }
 
     public virtual void OnTriggerEnter2D(Collider2D hit)
@@ -20,7 +20,7 @@ public class Bullet2 : MonoBehaviour
         {
             // Assigned, not added, so repeated hits still leave 4.
             GameBoard.damaged = 4;
-            UnityEngine.Object.Destroy(gameObject);
+            Destroy(gameObject);
         }
     }
 }

@@ -63,27 +63,27 @@ public class GameCell : MonoBehaviour
 	virtual public IEnumerator fire() {
 		if ((this.typeFire == 1) || (this.typeFire == 2)){
 			GameObject go = (GameObject.Instantiate(this.bullet, new Vector2((this.posX +50), (this.posY -70)), Quaternion.identity) as GameObject);
-			go.rigidbody2D.AddForce(((Vector2)(Vector3.down *6500)));
+			go.rigidbody2D.AddForce(Vector3.down *6500);
 	}
 		if (this.typeFire == 3){
 			GameObject go = (GameObject.Instantiate(this.bullet, new Vector2((this.posX +60), (this.posY -50)), Quaternion.identity) as GameObject);
-			go.rigidbody2D.AddForce(((Vector2)(Vector3.right *6500)));}
+			go.rigidbody2D.AddForce(Vector3.right *6500);}
 		if (this.typeFire == 4){
 			// For typeFire 4 the shot first goes down, then after 0.3 s a turtlehole is spawned
 			// 125 units below the cell, and 0.1 s later an equal upward force is added to the same
 			// shot.
 			GameObject go = (GameObject.Instantiate(this.bullet2, new Vector2((this.posX +50), (this.posY -70)), Quaternion.identity) as GameObject);
-			go.rigidbody2D.AddForce(((Vector2)(Vector3.down *6500)));
+			go.rigidbody2D.AddForce(Vector3.down *6500);
 			yield return new WaitForSeconds(0.3f);
 			Instantiate(this.turtlehole, new Vector2((this.posX +50), (this.posY -125)), Quaternion.identity);
 			yield return new WaitForSeconds(0.1f);
-			go.rigidbody2D.AddForce(((Vector2)(Vector3.up *6500)));}
+			go.rigidbody2D.AddForce(Vector3.up *6500);}
 		if (this.typeFire == 5){
 			GameObject go = (GameObject.Instantiate(this.bullet, new Vector2((this.posX +40), (this.posY -50)), Quaternion.identity) as GameObject);
-			go.rigidbody2D.AddForce(((Vector2)(Vector3.left *6500)));}
+			go.rigidbody2D.AddForce(Vector3.left *6500);}
 		if (this.typeFire == 6){
 			GameObject go = (GameObject.Instantiate(this.bullet, new Vector2((this.posX +50), (this.posY -10)), Quaternion.identity) as GameObject);
-			go.rigidbody2D.AddForce(((Vector2)(Vector3.up *6500)));
+			go.rigidbody2D.AddForce(Vector3.up *6500);
 		}
 		}
 

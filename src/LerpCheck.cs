@@ -27,7 +27,7 @@ public class LerpCheck : MonoBehaviour
 		if (!moving)
 		{
 			moving = true;
-			var t = (float)0;
+			var t = 0f;
 			while (t < 1.0f)
 			{
 				// t grows by frame time over total time, so with time 3 the move finishes after

@@ -14,7 +14,7 @@ public class Level2 : MonoBehaviour
 	public virtual void Awake()
 	{
 		if (GameBoard.zoneControl == 1){
-			((Component)this).renderer.enabled = true;
+			renderer.enabled = true;
 		}
 	}
 
@@ -29,14 +29,14 @@ public class Level2 : MonoBehaviour
 	}
 		public virtual void change()
 	{
-		((Component)this).renderer.enabled = true;
+		renderer.enabled = true;
 		this.control = true;
 		this.control2 = false;
 	}
 
 		public virtual void changeOff()
 	{
-		((Component)this).renderer.enabled = false;
+		renderer.enabled = false;
 		this.control = false;
 		this.control2 = true;
 	}

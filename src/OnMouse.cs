@@ -34,8 +34,8 @@ public class OnMouse : MonoBehaviour
 	public virtual IEnumerator pressDown()
 	{
 		// Flashes green for a tenth of a second, then goes back to white at alpha 0.4.
-		test.color = (Color)new Vector4(0, 1, 0, 0.4f);
+		test.color = new Vector4(0, 1, 0, 0.4f);
 		yield return new WaitForSeconds(0.1f);
-		test.color = (Color)new Vector4(1, 1, 1, 0.4f);
+		test.color = new Vector4(1, 1, 1, 0.4f);
 	}
 }

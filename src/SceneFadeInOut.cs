@@ -13,7 +13,7 @@ public class SceneFadeInOut : MonoBehaviour {
 	public static bool sceneStarting = true;
 	public virtual void Awake()
 	{
-		((Component)this).guiTexture.pixelInset = new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height);
+		guiTexture.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
 	}
 	
 	public virtual void Update()
@@ -28,31 +28,31 @@ public class SceneFadeInOut : MonoBehaviour {
 	
 	public virtual void FadeToClear()
 	{
-		((Component)this).guiTexture.color = Color.Lerp(((Component)this).guiTexture.color, Color.clear, fadeSpeed * Time.deltaTime);
+		guiTexture.color = Color.Lerp(guiTexture.color, Color.clear, fadeSpeed * Time.deltaTime);
 	}
 	
 	public virtual void FadeToBlack()
 	{
-		((Component)this).guiTexture.color = Color.Lerp(((Component)this).guiTexture.color, Color.black, fadeSpeed * Time.deltaTime);
+		guiTexture.color = Color.Lerp(guiTexture.color, Color.black, fadeSpeed * Time.deltaTime);
 	}
 	
-	public virtual System.Collections.IEnumerator StartScene()
+	public virtual IEnumerator StartScene()
 	{
-		yield return new WaitForSeconds((float)1);
+		yield return new WaitForSeconds(1);
 		FadeToClear();
 		// Lerp toward clear only approaches zero alpha, so below 0.001 the overlay snaps to clear
 		// and turns off, ending the start-up fade.
-		if (!(((Component)this).guiTexture.color.a > 0.001f))
+		if (!(guiTexture.color.a > 0.001f))
 		{
-			((Component)this).guiTexture.color = Color.clear;
-			((Behaviour)((Component)this).guiTexture).enabled = false;
+			guiTexture.color = Color.clear;
+			guiTexture.enabled = false;
 			sceneStarting = false;
 		}
 	}
 	
 	public virtual void EndScene()
 	{
-		((Behaviour)((Component)this).guiTexture).enabled = true;
+		guiTexture.enabled = true;
 		// Re-enables the overlay, since StartScene disabled it once the scene was clear.
 		FadeToBlack();
 	}

@@ -11,7 +11,7 @@ public class bombLevel1 : MonoBehaviour {
 	{
 		// Hides this marker from the first frame if weapon level 2 or higher is already owned.
 		if (Inventory.weaponOwned >= 2)
-			((Renderer)((Component)this).renderer).enabled = false;
+			renderer.enabled = false;
 	}
 	
 	public virtual void Update()
@@ -22,7 +22,7 @@ public class bombLevel1 : MonoBehaviour {
 	
 	public virtual void change()
 	{
-		((Renderer)((Component)this).renderer).enabled = false;
+		renderer.enabled = false;
 		// Makes the renderer hide only once, so later changes to the renderer are not undone each
 		// frame.
 		control = true;

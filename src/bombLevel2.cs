@@ -11,7 +11,7 @@ public class bombLevel2 : MonoBehaviour {
 	{
 		// Shows this marker from the first frame only when the weapon level is exactly 2.
 		if (Inventory.weaponOwned == 2)
-			((Renderer)((Component)this).renderer).enabled = true;
+			renderer.enabled = true;
 	}
 	
 	public virtual void Update()
@@ -22,7 +22,7 @@ public class bombLevel2 : MonoBehaviour {
 	
 	public virtual void change()
 	{
-		((Renderer)((Component)this).renderer).enabled = true;
+		renderer.enabled = true;
 		// Makes the renderer show only once; the marker is not hidden again if the weapon level
 		// later changes.
 		control = true;

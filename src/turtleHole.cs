@@ -16,7 +16,7 @@ public class turtleHole : MonoBehaviour
     public virtual IEnumerator Start()
     {
         yield return new WaitForSeconds(0.6f);
-        UnityEngine.Object.Destroy((UnityEngine.Object)((Component)this).gameObject);
+        Destroy(gameObject);
     }
 
     public virtual void Update()
