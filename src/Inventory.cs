@@ -1,7 +1,5 @@
-using Boo.Lang;
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Global player stats live in statics, so they outlast any one instance and are shared by every

@@ -1,9 +1,7 @@
 using System;
-using Boo.Lang;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class PlayerController : MonoBehaviour

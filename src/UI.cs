@@ -119,17 +119,17 @@ public class UI : MonoBehaviour {
 			// Values that beat the stored best use myStyle4; ties and lower values use myStyle.
 			// The level shown is totalZone + 1, so zone 0 reads as level 1.
 			if (GameBoard.totalZone + 1 > GameBoard.score)
-				GUI.Label(new Rect(valuePos.x, levelPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)(GameBoard.totalZone + 1)), myStyle4);
+				GUI.Label(new Rect(valuePos.x, levelPos.y, 100, 100), " " + (GameBoard.totalZone + 1), myStyle4);
 			else
-				GUI.Label(new Rect(valuePos.x, levelPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)(GameBoard.totalZone + 1)), myStyle);
+				GUI.Label(new Rect(valuePos.x, levelPos.y, 100, 100), " " + (GameBoard.totalZone + 1), myStyle);
 			if (GameBoard.enemiesKilled > GameBoard.scorekills)
-				GUI.Label(new Rect(valuePos.x, enemiesPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)GameBoard.enemiesKilled), myStyle4);
+				GUI.Label(new Rect(valuePos.x, enemiesPos.y, 100, 100), " " + GameBoard.enemiesKilled, myStyle4);
 			else
-				GUI.Label(new Rect(valuePos.x, enemiesPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)GameBoard.enemiesKilled), myStyle);
+				GUI.Label(new Rect(valuePos.x, enemiesPos.y, 100, 100), " " + GameBoard.enemiesKilled, myStyle);
 			if (Inventory.totalGold > GameBoard.scoregold)
-				GUI.Label(new Rect(valuePos.x, goldPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)Inventory.totalGold), myStyle4);
+				GUI.Label(new Rect(valuePos.x, goldPos.y, 100, 100), " " + Inventory.totalGold, myStyle4);
 			else
-				GUI.Label(new Rect(valuePos.x, goldPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)Inventory.totalGold), myStyle);
+				GUI.Label(new Rect(valuePos.x, goldPos.y, 100, 100), " " + Inventory.totalGold, myStyle);
 		}
 		if (GameBoard.gameOverUI3 == true)
 		{
@@ -139,17 +139,17 @@ public class UI : MonoBehaviour {
 			// A stored best of 0 is treated as no record yet, so the current run's value is shown
 			// as the best instead.
 			if (GameBoard.score == 0)
-				GUI.Label(new Rect(bestValuePos.x, levelPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)(GameBoard.totalZone + 1)), myStyle);
+				GUI.Label(new Rect(bestValuePos.x, levelPos.y, 100, 100), " " + (GameBoard.totalZone + 1), myStyle);
 			else
-				GUI.Label(new Rect(bestValuePos.x, levelPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)GameBoard.score), myStyle);
+				GUI.Label(new Rect(bestValuePos.x, levelPos.y, 100, 100), " " + GameBoard.score, myStyle);
 			if (GameBoard.scorekills == 0)
-				GUI.Label(new Rect(bestValuePos.x, enemiesPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)GameBoard.enemiesKilled), myStyle);
+				GUI.Label(new Rect(bestValuePos.x, enemiesPos.y, 100, 100), " " + GameBoard.enemiesKilled, myStyle);
 			else
-				GUI.Label(new Rect(bestValuePos.x, enemiesPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)GameBoard.scorekills), myStyle);
+				GUI.Label(new Rect(bestValuePos.x, enemiesPos.y, 100, 100), " " + GameBoard.scorekills, myStyle);
 			if (GameBoard.scoregold == 0)
-				GUI.Label(new Rect(bestValuePos.x, goldPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)Inventory.totalGold), myStyle);
+				GUI.Label(new Rect(bestValuePos.x, goldPos.y, 100, 100), " " + Inventory.totalGold, myStyle);
 			else
-				GUI.Label(new Rect(bestValuePos.x, goldPos.y, 100, 100), Boo.Lang.Runtime.RuntimeServices.op_Addition(" ", (object)GameBoard.scoregold), myStyle);
+				GUI.Label(new Rect(bestValuePos.x, goldPos.y, 100, 100), " " + GameBoard.scoregold, myStyle);
 		}
 		if (displayUI)
 		{
@@ -179,11 +179,11 @@ public class UI : MonoBehaviour {
 			GUI.DrawTexture(new Rect(Screen.width / 21.5f, Screen.height / 4.5f, Screen.width / 16, Screen.height / 9), goldTexture);
 			// The first four labels draw the same number at slightly shifted positions, making an
 			// outline behind the final myStyle6 label on top.
-			GUI.Label(new Rect(Screen.width / 8.6f, Screen.height / 4, Screen.width / 34, Screen.height / 18), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)Inventory.gold), myStyle5);
-			GUI.Label(new Rect(Screen.width / 8.8f, Screen.height / 4, Screen.width / 34, Screen.height / 18), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)Inventory.gold), myStyle5);
-			GUI.Label(new Rect(Screen.width / 8.7f, Screen.height / 3.95f, Screen.width / 34, Screen.height / 18), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)Inventory.gold), myStyle5);
-			GUI.Label(new Rect(Screen.width / 8.7f, Screen.height / 4.05f, Screen.width / 34, Screen.height / 18), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)Inventory.gold), myStyle5);
-			GUI.Label(new Rect(Screen.width / 8.7f, Screen.height / 4, Screen.width / 25, Screen.height / 12), Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)Inventory.gold), myStyle6);
+			GUI.Label(new Rect(Screen.width / 8.6f, Screen.height / 4, Screen.width / 34, Screen.height / 18), "" + Inventory.gold, myStyle5);
+			GUI.Label(new Rect(Screen.width / 8.8f, Screen.height / 4, Screen.width / 34, Screen.height / 18), "" + Inventory.gold, myStyle5);
+			GUI.Label(new Rect(Screen.width / 8.7f, Screen.height / 3.95f, Screen.width / 34, Screen.height / 18), "" + Inventory.gold, myStyle5);
+			GUI.Label(new Rect(Screen.width / 8.7f, Screen.height / 4.05f, Screen.width / 34, Screen.height / 18), "" + Inventory.gold, myStyle5);
+			GUI.Label(new Rect(Screen.width / 8.7f, Screen.height / 4, Screen.width / 25, Screen.height / 12), "" + Inventory.gold, myStyle6);
 			// Five empty containers are drawn first so that filled hearts drawn at the same
 			// rectangles cover them.
 			GUI.DrawTexture(new Rect(Screen.width / 16.5f, Screen.height / 6.2f, Screen.width / 30, Screen.height / 18), heartContainer);
