@@ -38,7 +38,7 @@ public class GameBoard :MonoBehaviour
 	public bool newSpawnvar2 = true;
 	static public int totalZone = 0;
 	static public bool hidePlayer = false;
-	static public bool mouseTest;
+	static public bool mousePressed;
 	
 	//prefabs
 	public GameObject DeathMana;
@@ -186,13 +186,13 @@ public class GameBoard :MonoBehaviour
 	{
 		// Once the game-over UI is up, Space or a click restarts the game. The same input is also
 		// read by the bomb check below.
-		if(Input.GetKeyDown(KeyCode.Space)&& gameOverUI == true ||mouseTest == true && gameOverUI == true)
+		if(Input.GetKeyDown(KeyCode.Space)&& gameOverUI == true ||mousePressed == true && gameOverUI == true)
 		restartGame();
 		
 		if(Inventory.totalBombs == Inventory.maxBombs)
-		mouseTest = false;
+		mousePressed = false;
 		
-		if(Input.GetKeyDown(KeyCode.Space) && Inventory.totalBombs < Inventory.maxBombs && PlayerController.canMove == true || mouseTest == true && Inventory.totalBombs < Inventory.maxBombs && PlayerController.canMove == true)
+		if(Input.GetKeyDown(KeyCode.Space) && Inventory.totalBombs < Inventory.maxBombs && PlayerController.canMove == true || mousePressed == true && Inventory.totalBombs < Inventory.maxBombs && PlayerController.canMove == true)
 		{
 			if(Combos <=4){
 			}
@@ -306,7 +306,7 @@ public class GameBoard :MonoBehaviour
 		audio.PlayOneShot(bombPlant);
 		// totalBombs counts bombs in play. Update refuses new bombs once it equals maxBombs.
 		Inventory.totalBombs++;
-		mouseTest = false;
+		mousePressed = false;
 		yield return new WaitForSeconds (0.2f);
 		allowBombs = true;
 		}
@@ -370,7 +370,7 @@ public class GameBoard :MonoBehaviour
 
 		if(Inventory.totalHealth<=0)
 		{
-		mouseTest = false;
+		mousePressed = false;
 		StartCoroutine(gameOver());
 		}
 	}
@@ -1085,13 +1085,12 @@ public class GameBoard :MonoBehaviour
 	
 	public void SetCellPositionWithIndex(GameCell gameCell, int index)
 	{
-	var row = 0;
 	var col = 0;
-	// The name "row" holds the x (column) position and "col" the y (row) position. Index 12 gives
-	// x 2, y 2, the board centre, at (cellWidth*2+100, -cellHeight*2-75).
-	row = index % ROWS;
-	col = Mathf.FloorToInt(index/COLUMNS);
-	var pos = new Vector3 (cellWidth * row+100, -cellHeight * col-75);
+	var row = 0;
+	// Index 12 gives column 2, row 2, the board centre, at (cellWidth*2+100, -cellHeight*2-75).
+	col = index % ROWS;
+	row = Mathf.FloorToInt(index/COLUMNS);
+	var pos = new Vector3 (cellWidth * col+100, -cellHeight * row-75);
 	
 	gameCell.positionIndex = index;
 	
@@ -1100,8 +1099,8 @@ public class GameBoard :MonoBehaviour
 
 	// Adds the y row to each sprite's order, so cells lower on the board draw over cells above
 	// them.
-	foreach (SpriteRenderer ua in objRen)
-	ua.sortingOrder = ua.sortingOrder + col;
+	foreach (SpriteRenderer spriteRenderer in objRen)
+	spriteRenderer.sortingOrder = spriteRenderer.sortingOrder + row;
 	
 	// A player cell whose movement is held by PlayerController.transformStop keeps its current
 	// screen position. Only its index and sort order change.
@@ -1176,7 +1175,7 @@ public class GameBoard :MonoBehaviour
 	totalZone = 0;
 	hidePlayer = false;
 	DekuAnimations.hiding  = 0;
-	mouseTest = false;
+	mousePressed = false;
 	}
 	
 	public IEnumerator gameOver()
@@ -1199,10 +1198,10 @@ public class GameBoard :MonoBehaviour
 	StartCoroutine(Song());
 	// Stops the repeating Spawn so the board stops changing behind the game-over screen.
 	CancelInvoke();
-	StartCoroutine(gameOverTest());
+	StartCoroutine(gameOverScreen());
 	}
 	
-	public IEnumerator gameOverTest()
+	public IEnumerator gameOverScreen()
 	{
 	yield return new WaitForSeconds (.5f);
 	Instantiate(black, new Vector2(0,0), Quaternion.identity);
@@ -1218,7 +1217,7 @@ public class GameBoard :MonoBehaviour
 	
 	public void stopAudio()
 	{
-		foreach (AudioSource ua in allAudio)
-		ua.Stop();
+		foreach (AudioSource audioSource in allAudio)
+		audioSource.Stop();
 	}
 }

@@ -97,8 +97,8 @@ virtual public void Update() {
 
 
 		if (turnLava == true){
-			int timepassed = (int) (endTime - Time.time);
-			if (timepassed < 0){
+			int timeLeft = (int) (endTime - Time.time);
+			if (timeLeft < 0){
 				// The cell keeps writing its index to the shared lavaIndex every frame while the
 				// condition holds.
 				GameBoard.lavaIndex = positionIndex;

@@ -23,7 +23,7 @@ public class OnMouse : MonoBehaviour
 				RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(touch.position), Vector2.zero);
 				if (hit.transform != null && hit.transform.gameObject == gameObject)
 				{
-					GameBoard.mouseTest = true;
+					GameBoard.mousePressed = true;
 					StartCoroutine_Auto(pressDown());
 				}
 			}

@@ -97,7 +97,7 @@ public class PlayerController : MonoBehaviour
 			anim.SetInteger("PlayerMovement",6);
 		}
 		if (canMove == true){
-			if (Input.GetKeyDown(KeyCode.Space) || GameBoard.mouseTest == true){
+			if (Input.GetKeyDown(KeyCode.Space) || GameBoard.mousePressed == true){
 				StartCoroutine_Auto(bombplantAnim());
 			}
 

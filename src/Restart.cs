@@ -9,6 +9,6 @@ public class Restart : MonoBehaviour
 	/// </summary>
 	public virtual void OnMouseDown()
 	{
-		GameBoard.mouseTest = true;
+		GameBoard.mousePressed = true;
 	}
 }
