@@ -106,5 +106,4 @@ virtual public void Update() {
 		}
 
 }
-public virtual void Main(){}
 }

@@ -58,5 +58,4 @@ public class Inventory : MonoBehaviour
 
 		runWepManager = false;
 	}
-public virtual void Main(){}
 }

@@ -40,5 +40,4 @@ public class Level3 : MonoBehaviour
 		this.control = false;
 		this.control2 = true;
 	}
-public virtual void Main(){}
 }

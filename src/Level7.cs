@@ -39,5 +39,4 @@ public class Level7 : MonoBehaviour
 		this.control = false;
 		this.control2 = true;
 	}
-public virtual void Main(){}
 }

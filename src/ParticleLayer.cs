@@ -12,5 +12,4 @@ public class ParticleLayer : MonoBehaviour
 		particleSystem.renderer.sortingLayerName = "Default";
 		particleSystem.renderer.sortingOrder = 1;
 	}
-	public virtual void Main(){}
 }

@@ -17,8 +17,6 @@ public class Player : MonoBehaviour
 	private Vector2 fp;
 	private Vector2 lp;
 	
-	public Player(){}
-	
 		public virtual void Update()
 	{
 		if (Input.GetKeyDown(KeyCode.W) && turnComplete == true){
@@ -109,5 +107,4 @@ public class Player : MonoBehaviour
 			}
 		}
 }
-public virtual void Main(){}
 }

@@ -252,5 +252,4 @@ public class PlayerController : MonoBehaviour
 			}
 		}
 	}
-	public virtual void Main(){}
 }

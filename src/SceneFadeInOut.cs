@@ -56,8 +56,4 @@ public class SceneFadeInOut : MonoBehaviour {
 		// Re-enables the overlay, since StartScene disabled it once the scene was clear.
 		FadeToBlack();
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

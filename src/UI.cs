@@ -225,8 +225,4 @@ public class UI : MonoBehaviour {
 			tutorialComplete = true;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class bombLevel1 : MonoBehaviour {
 	public bool control;
-	public bombLevel1()
-	{
-	}
 	
 	public virtual void Awake()
 	{
@@ -26,9 +23,5 @@ public class bombLevel1 : MonoBehaviour {
 		// Makes the renderer hide only once, so later changes to the renderer are not undone each
 		// frame.
 		control = true;
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

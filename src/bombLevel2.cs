@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class bombLevel2 : MonoBehaviour {
 	public bool control;
-	public bombLevel2()
-	{
-	}
 	
 	public virtual void Awake()
 	{
@@ -26,9 +23,5 @@ public class bombLevel2 : MonoBehaviour {
 		// Makes the renderer show only once; the marker is not hidden again if the weapon level
 		// later changes.
 		control = true;
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

@@ -6,10 +6,6 @@ using UnityEngine;
 [Serializable]
 public class turtleHole : MonoBehaviour
 {
-    public turtleHole()
-    {
-    }
-
     /// <summary>
     /// Unity runs Start as a coroutine; the hole destroys itself 0.6 seconds after appearing.
     /// </summary>
@@ -20,10 +16,6 @@ public class turtleHole : MonoBehaviour
     }
 
     public virtual void Update()
-    {
-    }
-
-    public virtual void Main()
     {
     }
 }
